@@ -65,6 +65,10 @@ public class GameController : MonoBehaviour {
 		MainMenu = new Rect ( 10, 10, Screen.width - 20, Screen.height - 20 );
 	}
 	
+	public virtual void  Update () {
+		rayquaza2 ();
+	}
+	
 	/// <summary>
 	/// Returning IEnumerator makes Unity run this as a coroutine, so the four-second wait doesn't
 	/// stall physics. WaitForSeconds uses scaled time, so the message stays up longer while paused.

@@ -60,6 +60,11 @@ public class mycontroller_febbraio : MonoBehaviour {
 		MainMenu = new Rect(10,10,Screen.width-20,Screen.height-20);
 	}
 	
+	public void Update()
+	{
+		rayquaza2();
+	}
+	
 	
 	/// <summary>
 	/// Returning IEnumerator makes Unity run this as a coroutine, so the wait below can clear the

@@ -75,6 +75,11 @@ public class mycontroller_gennaio : MonoBehaviour {
         MainMenu = new Rect(10, 10, Screen.width - 20, Screen.height - 20);
     }
 
+    public void Update()
+    {
+        rayquaza2();
+    }
+
     public IEnumerator OnCollisionEnter(Collision hit)
     {
         print(hit.gameObject.tag);
@@ -129,7 +134,7 @@ public class mycontroller_gennaio : MonoBehaviour {
 
         if (isPause)
         {
-            GUI.Window(0, MainMenu, id => TheMainMenu(), "Pause Menu");
+            GUI.Window(0, MainMenu, id => StartCoroutine(TheMainMenu()), "Pause Menu");
             // Setting timeScale here is what freezes the game: Time.deltaTime drops to zero, so
             // timers and scaled waits stop until isPause is cleared.
             Time.timeScale = 0;
