@@ -134,11 +134,11 @@ public class MenuTests : Scene
 		Assert.False(controller.involo);
 	}
 
-	[Fact]
-	public void EnergyControllerWinsOnBlackEnemyAndClearsTheTextAfterFourSeconds()
+	/// <summary>
+	/// Touching blackenemy shows "You Won", stops veicle2's SeekSteer and clears the text 4 s later.
+	/// </summary>
+	static void AssertWinsOnBlackEnemy(GameObject car)
 	{
-		GameObject car = Make("car");
-		car.AddComponent<GameController>();
 		Make("gdisplaydata");
 		SeekSteer opponent = Make("veicle2").AddComponent<SeekSteer>();
 		Runtime.Collide(car, Make("enemy", "blackenemy"));
@@ -148,6 +148,14 @@ public class MenuTests : Scene
 		Assert.Equal("You Won", Text("gdisplaydata"));
 		Frames(5);
 		Assert.Equal("", Text("gdisplaydata"));
+	}
+
+	[Fact]
+	public void EnergyControllerWinsOnBlackEnemyAndClearsTheTextAfterFourSeconds()
+	{
+		GameObject car = Make("car");
+		car.AddComponent<GameController>();
+		AssertWinsOnBlackEnemy(car);
 	}
 
 	[Fact]
@@ -165,13 +173,7 @@ public class MenuTests : Scene
 		Assert.Empty(GUI.drawn);
 		Runtime.Collide(car, Make("g", "greenball"));
 		Assert.Equal(301, controller.forwardSpeed);
-		Make("gdisplaydata");
-		SeekSteer opponent = Make("veicle2").AddComponent<SeekSteer>();
-		Runtime.Collide(car, Make("enemy", "blackenemy"));
-		Assert.Equal("You Won", Text("gdisplaydata"));
-		Assert.False(opponent.enabled);
-		Frames(200);
-		Assert.Equal("", Text("gdisplaydata"));
+		AssertWinsOnBlackEnemy(car);
 	}
 
 	[Fact]
@@ -186,10 +188,12 @@ public class MenuTests : Scene
 		Frames(1);
 		Assert.True(AudioListener.pause);
 		GUI.Click("Resume");
-		Frames(1);
+		Frames(2);
 		Assert.False(controller.isPause);
+		Assert.Equal(1, Time.timeScale);
 		Runtime.Collide(car, Make("g", "greenball"));
 		Assert.Equal(301, controller.f);
+		AssertWinsOnBlackEnemy(car);
 	}
 
 	[Fact]

@@ -176,9 +176,9 @@ public static class GUI
 
 	internal static void Reset()
 	{
-		EndPass();
+		inPass = false;
 		drawn = new string[0];
-		nextControlName = clickPending = focusedControl = null;
+		nextControlName = clickPending = clicked = focusedControl = null;
 	}
 }
 
