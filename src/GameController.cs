@@ -58,8 +58,8 @@ public class GameController : MonoBehaviour {
 		this.trail = true;
 		this.trail_remover = true;
 		this.rayDistance = 1000;
-		this.sincrement = 0.4f;
-		this.selectortotal = 7;
+		this.sincrement = 0.07f;
+		this.selectortotal = 5;
 	}
 	public virtual void  Start () {
 		MainMenu = new Rect ( 10, 10, Screen.width - 20, Screen.height - 20 );
@@ -146,7 +146,7 @@ public class GameController : MonoBehaviour {
 			float moven = Input.GetAxis ( "ButtonVaxis" );
 			if ( moven > 0 )
 			{
-				// OnGUI runs several times per frame (layout and repaint events), so each 0.4 step
+				// OnGUI runs several times per frame (layout and repaint events), so each 0.07 step
 				// is applied once per event, not once per frame.
 				selector = selector + sincrement;
 				if ( selector > selectortotal )

@@ -120,7 +120,7 @@ public class changecolorscript : UnityEngine.MonoBehaviour
 		if(mysecond_back >= freq_back){
 		StartCoroutine(Fade.use.Colors(GameObject.Find("Torus_MeshPart0").GetComponent<Renderer>().materials[0], GameObject.Find("Torus_MeshPart0").GetComponent<Renderer>().materials[0].color, original4, 0.5f, EaseType.InOut));
 		
-		StartCoroutine(Fade.use.Colors(GetComponent<Renderer>().materials[1], GetComponent<Renderer>().materials[0].color, original2, 0.5f, EaseType.InOut));
+		StartCoroutine(Fade.use.Colors(GetComponent<Renderer>().materials[1], GetComponent<Renderer>().materials[1].color, original2, 0.5f, EaseType.InOut));
 		StartCoroutine(Fade.use.Colors(GetComponent<Renderer>().materials[2], GetComponent<Renderer>().materials[2].color, original3, 0.5f, EaseType.InOut));
 				
 		mysecond_back = 0;

@@ -49,7 +49,7 @@ public class mycontroller2p : MonoBehaviour {
 	public float rayDistance = 1000;
 	public float selector;
 	public float sincrement = 0.07f;
-	public int selectortotal = 4;
+	public int selectortotal = 3;
 	
 	public void Start ()
 	{
@@ -142,7 +142,7 @@ if(Input.GetJoystickNames().Length > 0) {
 			}
 			
 			var sel_string = Mathf.Round(selector).ToString();
-			if(!Equals(sel_string, 0))
+			if(!Equals(sel_string, "0"))
 			GUI.FocusControl(sel_string);
 		
 		// Holding Fire1 sets the flag for the rounded selector as if its button were clicked.
@@ -299,21 +299,21 @@ if(start == 1)
 	if (Input.touchCount == 0 || IsTrue(joypadGo) == false)
 	{
 		// Speed drops 10 per frame while above previousSpeed, so it can stop up to 10 below it,
-		// e.g. 255 goes to 245. The light shrinks by forwardSpeed/20, about 12.5 at 251.
+		// e.g. 255 goes to 245. The light shrinks by forwardSpeed/20, about 12.5 at 251, down to 0.
 		if (forwardSpeed > previousSpeed)
 		{
 			forwardSpeed -= 10;
 		}
-		transform.Find("bluelight").light.range = GameObject.Find("bluelight").light.range - (forwardSpeed/20);
+		transform.Find("bluelight").light.range = Mathf.Max(0, GameObject.Find("bluelight").light.range - (forwardSpeed/20));
 	}
 
 
 		mysec += Time.deltaTime;
 	
-	// Seconds roll over once they pass 59. The text is not zero-padded, e.g. 2:7.
-	if(mysec > 59)
+	// Seconds roll over at 60, keeping the part past it. The text is not zero-padded, e.g. 2:7.
+	if(mysec >= 60)
 	{
-		mysec = 0;
+		mysec -= 60;
 		mymin++;
 	}
 

@@ -49,8 +49,8 @@ public class mycontroller_febbraio : MonoBehaviour {
 	static public GameObject PlayerCamera;	
 	public float rayDistance = 1000;
 	public float selector;
-	public float sincrement = 0.6f;
-	public int selectortotal = 8;
+	public float sincrement = 0.07f;
+	public int selectortotal = 5;
 	public bool mute;
 	public bool stopbutton;
 	public float mysecb;
@@ -145,8 +145,8 @@ if(Input.GetJoystickNames().Length > 0) {
 		
 		if(joyv > 0)
 			{
-			// With a step of 0.6 and selectortotal 8, the rounded selector runs from 1 to 8 and
-			// then wraps. Rounded values 6 to 8 press nothing.
+			// With a step of 0.07 a GUI event and selectortotal 5, the rounded selector runs from 1
+			// to 5 and then wraps.
 			selector += sincrement;
 				if(selector > selectortotal)
 					{
@@ -165,7 +165,7 @@ if(Input.GetJoystickNames().Length > 0) {
 			}
 			
 			var sel_string = Mathf.Round(selector).ToString();
-			if(!Equals(sel_string, 0))
+			if(!Equals(sel_string, "0"))
 			GUI.FocusControl(sel_string);
 		
 		if (Input.GetButton("Fire1"))

@@ -55,7 +55,7 @@ public class mycontroller_gennaio : MonoBehaviour {
 	
 	public float selector;
 	public float sincrement = 1.0F;
-	public int selectortotal = 7;
+	public int selectortotal = 5;
 
 	public bool mute;
 

@@ -189,13 +189,13 @@ public class mycontroller_noraycast : MonoBehaviour {
                 (GameObject.Find("veicle2").GetComponent(typeof(SeekSteer)) as SeekSteer).enabled = true;
             }
             mysec += Time.deltaTime;
-            // The clock rolls over once mysec goes past 59. The seconds are shown unpadded, so 1
-            // minute 5 seconds reads "1:5".
-            if (mysec <= 59)
+            // The clock rolls over at 60, keeping the part past it. The seconds are shown unpadded,
+            // so 1 minute 5 seconds reads "1:5".
+            if (mysec < 60)
             {}
             else
             {
-                mysec = 0;
+                mysec -= 60;
                 mymin += 1;
             }
 
@@ -278,14 +278,15 @@ public class mycontroller_noraycast : MonoBehaviour {
                     f -= 1;
                 }
 
-                // Without boost the range drops by f/20 a frame, about 15 at f 301, so the light
-                // fades much faster than it grows.
-                GameObject.Find("bluelight").light.range = GameObject.Find("bluelight").light.range - f / 20;
+                // Without boost the range drops by f/20 a frame, about 15 at f 301, down to 0, so
+                // the light fades much faster than it grows.
+                GameObject.Find("bluelight").light.range = Mathf.Max(0, GameObject.Find("bluelight").light.range - f / 20);
             }
 
             // // Explosion by joypad or touch
 
             var c = Input.GetButton("Fire3");
+            var exploded = false;
             float power = 355;
             float radius = 200;
             var explosionPos = transform.position;
@@ -299,23 +300,23 @@ public class mycontroller_noraycast : MonoBehaviour {
                 if (gdatav > 0 && !isPause)
                 {
                     // AddExplosionForce takes force, position, radius and upward modifier in that
-                    // order, so this applies a force of 200 with a radius of 355, centred on the
+                    // order, so this applies a force of 355 with a radius of 200, centred on the
                     // car itself with an upward modifier of 1.
-                    this.rigidbody.AddExplosionForce(radius, explosionPos, power, 1);
+                    this.rigidbody.AddExplosionForce(power, explosionPos, radius, 1);
                     (GameObject.Find("gpush").GetComponent(typeof(TextMesh)) as TextMesh).text = "[EXPL]";
+                    exploded = true;
                     gdatav--;
                 }
             }
 
-            // This overwrites gpush every frame, so "[EXPL]" set just above is replaced in the
-            // same frame.
+            // gpush shows the input mode, except on a frame that jumped, which keeps "[EXPL]".
             if (Input.GetJoystickNames().Length > 0) {
                 joypad = true;
-                (GameObject.Find("gpush").GetComponent(typeof(TextMesh)) as TextMesh).text = "[GPAD]";
+                if (!exploded) (GameObject.Find("gpush").GetComponent(typeof(TextMesh)) as TextMesh).text = "[GPAD]";
 
             } else {
                 joypad = false;
-                (GameObject.Find("gpush").GetComponent(typeof(TextMesh)) as TextMesh).text = "[PUSH]";
+                if (!exploded) (GameObject.Find("gpush").GetComponent(typeof(TextMesh)) as TextMesh).text = "[PUSH]";
 
             }
 

@@ -41,7 +41,7 @@ public class CarTests : Scene
 		Assert.Equal("", Text("gdisplaydata"));
 		Assert.Equal("0:0", Text("gtime_data"));
 		Frames(120, 0.5f);
-		Assert.Equal("1:1", Text("gtime_data"));
+		Assert.Equal("1:0", Text("gtime_data"));
 		Assert.Equal("||||1|||||", Text("gspeed_data"));
 		Assert.Equal("|||||||||||", Text("gdata_data"));
 		Assert.Equal("[PUSH]", Text("gpush"));
@@ -65,6 +65,7 @@ public class CarTests : Scene
 		Assert.Equal(399, controller.f);
 		Frames(200);
 		Assert.Equal(301, controller.f);
+		Assert.Equal(0, light.range);
 	}
 
 	[Fact]
@@ -96,11 +97,11 @@ public class CarTests : Scene
 		Input.SetButton("Fire3", true);
 		Frames(1);
 		Assert.Equal(109, controller.gdatav);
-		Assert.Equal(4, controller.rigidbody.velocity.y, 3);
+		Assert.Equal(7.1f, controller.rigidbody.velocity.y, 3);
 		controller.gdatav = 1;
 		Frames(3);
 		Assert.Equal(0, controller.gdatav);
-		Assert.Equal(8, controller.rigidbody.velocity.y, 3);
+		Assert.Equal(14.2f, controller.rigidbody.velocity.y, 3);
 		Assert.Equal("", Text("gdata_data"));
 	}
 
@@ -186,6 +187,8 @@ public class CarTests : Scene
 		Frames(9, 0.5f);
 		Assert.Equal("", Text("gdisplaydata2"));
 		Assert.Equal(1, controller.start);
+		Frames(120, 0.5f);
+		Assert.Equal("1:0", Text("gtime_data"));
 	}
 
 	[Fact]
@@ -201,6 +204,7 @@ public class CarTests : Scene
 		Input.SetButton("Fire1p2", false);
 		Frames(30);
 		Assert.Equal(250, controller.forwardSpeed);
+		Assert.Equal(0, GameObject.Find("bluelight").light.range);
 		Assert.Equal("", Text("gspeed_data"));
 		float before = controller.rigidbody.velocity.z;
 		Input.SetButton("Fire2p2", true);

@@ -94,7 +94,10 @@ public class ColourTests : Scene
 		changecolorscript.comeback = true;
 		Frames(140);
 		Assert.Equal(Color.magenta, torus.color);
-		Frames(40);
+		Frames(12);
+		// Slot 1 fades back from its own colour.
+		Assert.True(materials[1].color.r > 0.9f);
+		Frames(28);
 		Assert.False(changecolorscript.comeback);
 		Assert.Equal(Color.yellow, torus.color);
 		Assert.Equal(black, materials[1].color);

@@ -108,8 +108,8 @@ public class MenuTests : Scene
 		controller.isPause = true;
 		Input.SetJoysticks(1);
 		Input.SetAxis("ButtonVaxis", 1);
-		Frames(13);
-		// 13 steps of 0.4 reach 5.2, which rounds to 5: Resume.
+		Frames(65);
+		// 65 steps of 0.07 reach 4.55, which rounds to 5: Resume.
 		Assert.Equal("5", GUI.focusedControl);
 		Input.SetAxis("ButtonVaxis", 0);
 		Input.SetButton("Fire1", true);
@@ -174,6 +174,21 @@ public class MenuTests : Scene
 		Runtime.Collide(car, Make("g", "greenball"));
 		Assert.Equal(301, controller.forwardSpeed);
 		AssertWinsOnBlackEnemy(car);
+	}
+
+	[Fact]
+	public void FebruaryControllerGamepadStepsOneButtonAtATime()
+	{
+		mycontroller_febbraio controller = Make("car").AddComponent<mycontroller_febbraio>();
+		controller.isPause = true;
+		Input.SetJoysticks(1);
+		Input.SetAxis("ButtonVaxis", 1);
+		Frames(10);
+		Assert.Equal("1", GUI.focusedControl);
+		Input.SetAxis("ButtonVaxis", 0);
+		Input.SetButton("Fire1", true);
+		Frames(1);
+		Assert.Equal("intro2", Application.levelAsked);
 	}
 
 	[Fact]

@@ -183,6 +183,7 @@ public static class Mathf
 	public static float Floor(float f) => (float)Math.Floor(f);
 	public static float Sin(float f) => (float)Math.Sin(f);
 	public static float Abs(float f) => Math.Abs(f);
+	public static float Max(float a, float b) => Math.Max(a, b);
 }
 
 public static class Random
