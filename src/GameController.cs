@@ -66,7 +66,7 @@ public class GameController : MonoBehaviour {
 	}
 	
 	public virtual void  Update () {
-		rayquaza2 ();
+		CheckTouchButtons ();
 	}
 	
 	/// <summary>
@@ -235,7 +235,7 @@ public class GameController : MonoBehaviour {
 		}
 	}
 	
-	public virtual void  rayquaza2 () {
+	public virtual void  CheckTouchButtons () {
 		int index = 0;
 		Touch[] touches = ( Touch[] ) Input.touches;
 		for ( ; index < touches.Length; ++index )

@@ -177,7 +177,7 @@ if(Input.GetJoystickNames().Length > 0) {
 			}
 	}
 		
-	public void rayquaza2()
+	public void CheckTouchButtons()
 	{
 	
 	foreach (Touch touch in Input.touches) {

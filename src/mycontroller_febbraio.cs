@@ -62,7 +62,7 @@ public class mycontroller_febbraio : MonoBehaviour {
 	
 	public void Update()
 	{
-		rayquaza2();
+		CheckTouchButtons();
 	}
 	
 	
@@ -206,7 +206,7 @@ if(Input.GetJoystickNames().Length > 0) {
 			}
 	}
 		
-	public void rayquaza2()
+	public void CheckTouchButtons()
 	{
 	
 	foreach (Touch touch in Input.touches) {

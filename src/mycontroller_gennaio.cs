@@ -77,7 +77,7 @@ public class mycontroller_gennaio : MonoBehaviour {
 
     public void Update()
     {
-        rayquaza2();
+        CheckTouchButtons();
     }
 
     public IEnumerator OnCollisionEnter(Collision hit)
@@ -286,7 +286,7 @@ public class mycontroller_gennaio : MonoBehaviour {
 
     //
     //// Contro movimento
-    public void rayquaza2()
+    public void CheckTouchButtons()
     {
         foreach (var touch in Input.touches)
         {
