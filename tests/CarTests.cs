@@ -2,7 +2,7 @@ using UnityEngine;
 using Xunit;
 
 /// <summary>
-/// Jobs 3, 4 and 8: the player car, the second car and the two-player car.
+/// The player car, the second car and the two-player car.
 /// </summary>
 public class CarTests : Scene
 {

@@ -2,7 +2,7 @@ using UnityEngine;
 using Xunit;
 
 /// <summary>
-/// Job 14: the colour fades of changecolorscript, and the eases of Fade that they rest on.
+/// The colour fades of changecolorscript, and the eases of Fade that they rest on.
 /// </summary>
 public class ColourTests : Scene
 {

@@ -2,7 +2,7 @@ using UnityEngine;
 using Xunit;
 
 /// <summary>
-/// Jobs 9 and 10: the tilt figure and the polygon enemy.
+/// The tilt figure and the polygon enemy.
 /// </summary>
 public class FigureTests : Scene
 {

@@ -2,8 +2,7 @@ using UnityEngine;
 using Xunit;
 
 /// <summary>
-/// Jobs 1, 2, 5 and 6: the stage select menu, and the pause menus of the energy, February and
-/// January controllers.
+/// The stage select menu, and the pause menus of the energy, February and January controllers.
 /// </summary>
 public class MenuTests : Scene
 {

@@ -2,8 +2,7 @@ using UnityEngine;
 using Xunit;
 
 /// <summary>
-/// Jobs 7, 11, 12, 13 and 15: the second player's rules, coins, golden pieces, out of bounds and
-/// the opponent.
+/// The second player's rules, coins, golden pieces, out of bounds and the opponent.
 /// </summary>
 public class RaceTests : Scene
 {
