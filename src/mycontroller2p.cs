@@ -400,7 +400,7 @@ if(start == 1)
 				
 				        
 					if(joypad == false) 						{	
-					SetLocalAngleZ ("Main Camera", transform.Find ("Main Camera").localEulerAngles.z - (accel_val2/1));
+					SetLocalAngleZ ("Main Camera", transform.Find ("Main Camera").localEulerAngles.z - accel_val2);
 					}
 							
 					}				
@@ -451,8 +451,8 @@ if(start == 1)
 				if(Mathf.Abs(accel_val2) < 30){
 				
 					// Each frame the wheels step rotationStep degrees toward 0 and the camera
-					// steps 0.5. The bands stop short of 0 (1 and 359 for the wheels, 2 and 358
-					// for the camera), so they settle instead of stepping back and forth.
+					// steps wobbleAmount. The bands stop short of 0 (1 and 359 for the wheels, 2
+					// and 358 for the camera), so they settle instead of stepping back and forth.
 					if (transform.Find ("ruotedavantiz").localEulerAngles.y > 1 && transform.Find ("ruotedavantiz").localEulerAngles.y <= 40 )
 					{
 					SetLocalAngleY ("ruotedavantiz", transform.Find ("ruotedavantiz").localEulerAngles.y  - rotationStep);
@@ -478,12 +478,12 @@ if(start == 1)
 					
 					if (transform.Find ("Main Camera").localEulerAngles.z  > 300 && transform.Find ("Main Camera").localEulerAngles.z  < 358 )
 					{
-					SetLocalAngleZ ("Main Camera", transform.Find ("Main Camera").localEulerAngles.z + 0.5f);
+					SetLocalAngleZ ("Main Camera", transform.Find ("Main Camera").localEulerAngles.z + wobbleAmount);
 					}
 					
 					if (transform.Find ("Main Camera").localEulerAngles.z  > 2 && transform.Find ("Main Camera").localEulerAngles.z  < 55 )
 					{
-					SetLocalAngleZ ("Main Camera", transform.Find ("Main Camera").localEulerAngles.z - 0.5f);
+					SetLocalAngleZ ("Main Camera", transform.Find ("Main Camera").localEulerAngles.z - wobbleAmount);
 					}
 				}
 				

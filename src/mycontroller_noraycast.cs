@@ -175,7 +175,7 @@ public class mycontroller_noraycast : MonoBehaviour {
                 // zero.
                 start = 1;
                 mysec = 0;
-            };
+            }
 
         }
         //
@@ -191,9 +191,7 @@ public class mycontroller_noraycast : MonoBehaviour {
             mysec += Time.deltaTime;
             // The clock rolls over at 60, keeping the part past it. The seconds are shown unpadded,
             // so 1 minute 5 seconds reads "1:5".
-            if (mysec < 60)
-            {}
-            else
+            if (mysec >= 60)
             {
                 mysec -= 60;
                 mymin += 1;
@@ -268,7 +266,7 @@ public class mycontroller_noraycast : MonoBehaviour {
                 if (!(GameObject.Find("bluelight").light.range >= 50))
                 {
                     GameObject.Find("bluelight").light.range = GameObject.Find("bluelight").light.range + f / 200;
-                };
+                }
 
             }
             else if (Input.touchCount == 0 || !b)
@@ -329,22 +327,19 @@ public class mycontroller_noraycast : MonoBehaviour {
                     this.rigidbody.AddRelativeForce(0, 0, f);
                     // Tilt is added to the wheels' current yaw each frame, so holding a tilt keeps
                     // turning them until the limits below clamp it.
-                    var do1i1 = (this.transform.Find("ruotedavanti").localEulerAngles.y + x * 1.8f);
                     var NewYpos = this.transform.Find("ruotedavanti").localEulerAngles;
-                    NewYpos.y = do1i1;
+                    NewYpos.y = this.transform.Find("ruotedavanti").localEulerAngles.y + x * 1.8f;
                     this.transform.Find("ruotedavanti").localEulerAngles = NewYpos;
 
-                    var do1i2 = (this.transform.Find("ruotedavanti1").localEulerAngles.y + x * 1.8f);
                     var NewYpos2 = this.transform.Find("ruotedavanti1").localEulerAngles;
-                    NewYpos2.y = do1i2;
+                    NewYpos2.y = this.transform.Find("ruotedavanti1").localEulerAngles.y + x * 1.8f;
                     this.transform.Find("ruotedavanti1").localEulerAngles = NewYpos2;
 
                     // The camera roll follows tilt only when no gamepad is connected.
                     if (!joypad)
                     {
-                        var do1c2 = (this.transform.Find("Main Camera").localEulerAngles.z - x * 1);
                         var NewYpos5 = this.transform.Find("Main Camera").localEulerAngles;
-                        NewYpos5.z = do1c2;
+                        NewYpos5.z = this.transform.Find("Main Camera").localEulerAngles.z - x;
                         this.transform.Find("Main Camera").localEulerAngles = NewYpos5;
 
                     }
@@ -360,9 +355,8 @@ public class mycontroller_noraycast : MonoBehaviour {
             {
                 if (!(this.transform.Find("ruotedavanti").localEulerAngles.y >= 50))
                 {
-                    var ythedav = 35;
                     var NewYpos7 = this.transform.Find("ruotedavanti").localEulerAngles;
-                    NewYpos7.y = ythedav;
+                    NewYpos7.y = 35;
                     this.transform.Find("ruotedavanti").localEulerAngles = NewYpos7;
                 }
             }
@@ -372,9 +366,8 @@ public class mycontroller_noraycast : MonoBehaviour {
             {
                 if (!(this.transform.Find("ruotedavanti").localEulerAngles.y <= 310))
                 {
-                    var ythedav2 = 320;
                     var NewYpos8 = this.transform.Find("ruotedavanti").localEulerAngles;
-                    NewYpos8.y = ythedav2;
+                    NewYpos8.y = 320;
                     this.transform.Find("ruotedavanti").localEulerAngles = NewYpos8;
                 }
             }
@@ -385,9 +378,8 @@ public class mycontroller_noraycast : MonoBehaviour {
             {
                 if (!(this.transform.Find("ruotedavanti1").localEulerAngles.y >= 50))
                 {
-                    var ythedav3 = 35;
                     var NewYpos9 = this.transform.Find("ruotedavanti1").localEulerAngles;
-                    NewYpos9.y = ythedav3;
+                    NewYpos9.y = 35;
                     this.transform.Find("ruotedavanti1").localEulerAngles = NewYpos9;
                 }
             }
@@ -395,9 +387,8 @@ public class mycontroller_noraycast : MonoBehaviour {
             {
                 if (!(this.transform.Find("ruotedavanti1").localEulerAngles.y <= 310))
                 {
-                    var ythedav4 = 320;
                     var NewYpos10 = this.transform.Find("ruotedavanti1").localEulerAngles;
-                    NewYpos10.y = ythedav4;
+                    NewYpos10.y = 320;
                     this.transform.Find("ruotedavanti1").localEulerAngles = NewYpos10;
                 }
             }
@@ -407,9 +398,8 @@ public class mycontroller_noraycast : MonoBehaviour {
             {
                 if (!(this.transform.Find("Main Camera").localEulerAngles.z >= 50))
                 {
-                    var z = 25;
                     var NewYpos11 = this.transform.Find("Main Camera").localEulerAngles;
-                    NewYpos11.z = z;
+                    NewYpos11.z = 25;
                     this.transform.Find("Main Camera").localEulerAngles = NewYpos11;
                 }
             }
@@ -417,9 +407,8 @@ public class mycontroller_noraycast : MonoBehaviour {
             {
                 if (!(this.transform.Find("Main Camera").localEulerAngles.z <= 310))
                 {
-                    var z2 = 330;
                     var NewYpos12 = this.transform.Find("Main Camera").localEulerAngles;
-                    NewYpos12.z = z2;
+                    NewYpos12.z = 330;
                     this.transform.Find("Main Camera").localEulerAngles = NewYpos12;
                 }
             }
@@ -434,9 +423,8 @@ public class mycontroller_noraycast : MonoBehaviour {
                     // ret 1 a full 35 degree turn takes 34 frames to centre.
                     if (!(this.transform.Find("ruotedavanti").localEulerAngles.y > 40))
                     {
-                        var up10 = (this.transform.Find("ruotedavanti").localEulerAngles.y - ret);
                         var NewYpos13 = this.transform.Find("ruotedavanti").localEulerAngles;
-                        NewYpos13.y = up10;
+                        NewYpos13.y = this.transform.Find("ruotedavanti").localEulerAngles.y - ret;
                         this.transform.Find("ruotedavanti").localEulerAngles = NewYpos13;
                     }
                 }
@@ -448,9 +436,8 @@ public class mycontroller_noraycast : MonoBehaviour {
                 {
                     if (!(this.transform.Find("ruotedavanti").localEulerAngles.y >= 359))
                     {
-                        var up11 = (this.transform.Find("ruotedavanti").localEulerAngles.y + ret);
                         var NewYpos14 = this.transform.Find("ruotedavanti").localEulerAngles;
-                        NewYpos14.y = up11;
+                        NewYpos14.y = this.transform.Find("ruotedavanti").localEulerAngles.y + ret;
                         this.transform.Find("ruotedavanti").localEulerAngles = NewYpos14;
                     }
                 }
@@ -459,9 +446,8 @@ public class mycontroller_noraycast : MonoBehaviour {
                 {
                     if (!(this.transform.Find("ruotedavanti1").localEulerAngles.y > 40))
                     {
-                        var up20 = (this.transform.Find("ruotedavanti1").localEulerAngles.y - ret);
                         var NewYpos15 = this.transform.Find("ruotedavanti1").localEulerAngles;
-                        NewYpos15.y = up20;
+                        NewYpos15.y = this.transform.Find("ruotedavanti1").localEulerAngles.y - ret;
                         this.transform.Find("ruotedavanti1").localEulerAngles = NewYpos15;
                     }
                 }
@@ -471,9 +457,8 @@ public class mycontroller_noraycast : MonoBehaviour {
                 {
                     if (!(this.transform.Find("ruotedavanti1").localEulerAngles.y >= 359))
                     {
-                        var up21 = (this.transform.Find("ruotedavanti1").localEulerAngles.y + ret);
                         var NewYpos16 = this.transform.Find("ruotedavanti1").localEulerAngles;
-                        NewYpos16.y = up21;
+                        NewYpos16.y = this.transform.Find("ruotedavanti1").localEulerAngles.y + ret;
                         this.transform.Find("ruotedavanti1").localEulerAngles = NewYpos16;
                     }
                 }
@@ -482,9 +467,8 @@ public class mycontroller_noraycast : MonoBehaviour {
                 {
                     if (!(this.transform.Find("Main Camera").localEulerAngles.z >= 358))
                     {
-                        var up30 = (this.transform.Find("Main Camera").localEulerAngles.z + 0.5f);
                         var NewYpos = this.transform.Find("Main Camera").localEulerAngles;
-                        NewYpos.z = up30;
+                        NewYpos.z = this.transform.Find("Main Camera").localEulerAngles.z + ret2;
                         this.transform.Find("Main Camera").localEulerAngles = NewYpos;
                     }
                 }
@@ -492,9 +476,8 @@ public class mycontroller_noraycast : MonoBehaviour {
                 {
                     if (!(this.transform.Find("Main Camera").localEulerAngles.z >= 55))
                     {
-                        var up31 = (this.transform.Find("Main Camera").localEulerAngles.z - 0.5f);
                         var NewYpos3 = this.transform.Find("Main Camera").localEulerAngles;
-                        NewYpos3.z = up31;
+                        NewYpos3.z = this.transform.Find("Main Camera").localEulerAngles.z - ret2;
                         this.transform.Find("Main Camera").localEulerAngles = NewYpos3;
                     }
                 }
