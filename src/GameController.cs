@@ -126,25 +126,25 @@ public class GameController : MonoBehaviour {
 	}
 	
 	public virtual void  TheMainMenu () {
-		GUIStyle my = new GUIStyle ( GUI.skin.button );
-		my.fontSize = 40;
-		Font newf = (Font) Resources.Load ( "Technonomicon" , typeof ( Font ) );
-		my.font = newf;
-		my.normal.textColor = Color.cyan;
+		GUIStyle buttonStyle = new GUIStyle ( GUI.skin.button );
+		buttonStyle.fontSize = 40;
+		Font font = (Font) Resources.Load ( "Technonomicon" , typeof ( Font ) );
+		buttonStyle.font = font;
+		buttonStyle.normal.textColor = Color.cyan;
 		GUI.SetNextControlName ( "1" );
-		bool b1 = GUILayout.Button ( "Main Menu", my);
+		bool mainMenu = GUILayout.Button ( "Main Menu", buttonStyle);
 		GUI.SetNextControlName ( "2" );
-		bool b2 = GUILayout.Button ( "Restart", my);
+		bool restart = GUILayout.Button ( "Restart", buttonStyle);
 		GUI.SetNextControlName ( "3" );
-		bool b3 = GUILayout.Button ( "Music Off", my);
+		bool musicOff = GUILayout.Button ( "Music Off", buttonStyle);
 		GUI.SetNextControlName ( "4" );
-		bool b4 = GUILayout.Button ( "Music On", my);
+		bool musicOn = GUILayout.Button ( "Music On", buttonStyle);
 		GUI.SetNextControlName ( "5" );
-		bool b5 = GUILayout.Button ( "Resume" , my);
+		bool resume = GUILayout.Button ( "Resume" , buttonStyle);
 		if ( ( Input.GetJoystickNames () ).Length > 0 )
 		{
-			float moven = Input.GetAxis ( "ButtonVaxis" );
-			if ( moven > 0 )
+			float stick = Input.GetAxis ( "ButtonVaxis" );
+			if ( stick > 0 )
 			{
 				// OnGUI runs several times per frame (layout and repaint events), so each 0.07 step
 				// is applied once per event, not once per frame.
@@ -154,7 +154,7 @@ public class GameController : MonoBehaviour {
 					selector = 1;
 				}
 			}
-			if ( moven < 0 )
+			if ( stick < 0 )
 			{
 				selector = selector - sincrement;
 				if ( selector < 0 )
@@ -175,43 +175,43 @@ public class GameController : MonoBehaviour {
 			{
 				if ( Mathf.Round ( selector ) == 1 )
 				{
-					b1 = true;
+					mainMenu = true;
 				}
 				if ( Mathf.Round ( selector ) == 2 )
 				{
-					b2 = true;
+					restart = true;
 				}
 				if ( Mathf.Round ( selector ) == 3 )
 				{
-					b3 = true;
+					musicOff = true;
 				}
 				if ( Mathf.Round ( selector ) == 4 )
 				{
-					b4 = true;
+					musicOn = true;
 				}
 				if ( Mathf.Round ( selector ) == 5 )
 				{
-					b5 = true;
+					resume = true;
 				}
 			}
 		}
-		if ( b1 )
+		if ( mainMenu )
 		{
 			Application.LoadLevel ( "intro2" );
 		}
-		if ( b2 )
+		if ( restart )
 		{
 			Application.LoadLevel ( Application.loadedLevel );
 		}
-		if ( b3 )
+		if ( musicOff )
 		{
 			AudioListener.pause = true;
 		}
-		if ( b4 )
+		if ( musicOn )
 		{
 			AudioListener.pause = false;
 		}
-		if ( b5 )
+		if ( resume )
 		{
 			isPause = false;
 		}

@@ -109,11 +109,11 @@ public class mycontroller2p : MonoBehaviour {
 		// The names "1" to "3" must equal Mathf.Round(selector).ToString() so that FocusControl
 		// highlights the button the gamepad points at.
 		GUI.SetNextControlName("1");
-		var MainMenu1 = GUILayout.Button("Main Menu", buttonStyle1);
+		var mainMenu = GUILayout.Button("Main Menu", buttonStyle1);
 		GUI.SetNextControlName("2");
-		var MainMenu2 = GUILayout.Button("Restart", buttonStyle1);
+		var restart = GUILayout.Button("Restart", buttonStyle1);
 		GUI.SetNextControlName("3");
-		var MainMenu3 = GUILayout.Button("Play", buttonStyle1);
+		var play = GUILayout.Button("Play", buttonStyle1);
 	
 	
 if(Input.GetJoystickNames().Length > 0) {
@@ -150,19 +150,19 @@ if(Input.GetJoystickNames().Length > 0) {
 		if (Input.GetButton("Fire1"))
 		{
 				if(Mathf.Round(selector) == 1)
-				MainMenu1 = true;
+				mainMenu = true;
 				
 				if(Mathf.Round(selector) == 2)
-				MainMenu2 = true;
+				restart = true;
 				
 				if(Mathf.Round(selector) == 3)
-				MainMenu3 = true;
+				play = true;
 				}
 }				
-		if(MainMenu1) Application.LoadLevel("intro2");
+		if(mainMenu) Application.LoadLevel("intro2");
 		// Restart reloads the current scene by its build index.
-		if(MainMenu2) Application.LoadLevel(Application.loadedLevel);
-		if(MainMenu3)     isPause = false;
+		if(restart) Application.LoadLevel(Application.loadedLevel);
+		if(play)     isPause = false;
 	}
 	
 	public void OnCollisionStay_ (Collision colinfo) 
@@ -319,23 +319,23 @@ if(start == 1)
 
 	(transform.Find("gtime_data").GetComponent("TextMesh") as TextMesh).text = mymin + ":" + Mathf.Floor(mysec);
 		
-		var dataverc ="";
+		var energyBars ="";
 		// This is integer division, so gdatav 110 draws 11 bars.
 		for(var i = 0; i < gdatav/10; i++)
 		{
-		dataverc = dataverc + "|";
+		energyBars = energyBars + "|";
 		}
-		(transform.Find("gdata_data").GetComponent("TextMesh") as TextMesh).text = dataverc;
+		(transform.Find("gdata_data").GetComponent("TextMesh") as TextMesh).text = energyBars;
 		
-		var speedverc = "";
+		var speedBars = "";
 		// One bar is drawn per started 10 above previousSpeed, e.g. 400 - 251 = 149 gives 15 bars.
 		// At or below previousSpeed the bar is empty.
 		for(var i2 = 0; i2 < (forwardSpeed - previousSpeed)/10; i2++)
 		{
-		speedverc = speedverc + "|";
+		speedBars = speedBars + "|";
 		}
 		
-		(transform.Find("gspeed_data").GetComponent("TextMesh") as TextMesh).text = speedverc;
+		(transform.Find("gspeed_data").GetComponent("TextMesh") as TextMesh).text = speedBars;
 	
 		
 		

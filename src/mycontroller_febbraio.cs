@@ -128,15 +128,15 @@ public class mycontroller_febbraio : MonoBehaviour {
 		
 		// The names "1" to "5" must match the rounded selector string for gamepad focus.
 		GUI.SetNextControlName("1");
-		var MainMenu1 = GUILayout.Button("Main Menu", buttonStyle1);
+		var mainMenu = GUILayout.Button("Main Menu", buttonStyle1);
 		GUI.SetNextControlName("2");
-		var MainMenu2 = GUILayout.Button("Restart", buttonStyle1);
+		var restart = GUILayout.Button("Restart", buttonStyle1);
 		GUI.SetNextControlName("3");
-		var MainMenu3 = GUILayout.Button("Music Off", buttonStyle1);
+		var musicOff = GUILayout.Button("Music Off", buttonStyle1);
 		GUI.SetNextControlName("4");
-		var MainMenu4 = GUILayout.Button("Music On", buttonStyle1);
+		var musicOn = GUILayout.Button("Music On", buttonStyle1);
 		GUI.SetNextControlName("5");
-		var MainMenu5 = GUILayout.Button("Resume", buttonStyle1);
+		var resume = GUILayout.Button("Resume", buttonStyle1);
 
 	
 	
@@ -171,27 +171,27 @@ if(Input.GetJoystickNames().Length > 0) {
 		if (Input.GetButton("Fire1"))
 		{
 				if(Mathf.Round(selector) == 1)
-				MainMenu1 = true;
+				mainMenu = true;
 				
 				if(Mathf.Round(selector) == 2)
-				MainMenu2 = true;
+				restart = true;
 				
 				if(Mathf.Round(selector) == 3)
-				MainMenu3 = true;
+				musicOff = true;
 				
 				if(Mathf.Round(selector) == 4)
-				MainMenu4 = true;
+				musicOn = true;
 				
 				if(Mathf.Round(selector) == 5)
-				MainMenu5 = true;
+				resume = true;
 				}
 }				
-		if(MainMenu1) Application.LoadLevel("intro2");
-		if(MainMenu2) Application.LoadLevel(Application.loadedLevel);
+		if(mainMenu) Application.LoadLevel("intro2");
+		if(restart) Application.LoadLevel(Application.loadedLevel);
 		// AudioListener.pause silences all audio until Music On clears it.
-		if(MainMenu3) AudioListener.pause = true;        
-		if(MainMenu4) AudioListener.pause = false;        
-		if(MainMenu5) isPause = false;
+		if(musicOff) AudioListener.pause = true;        
+		if(musicOn) AudioListener.pause = false;        
+		if(resume) isPause = false;
 	}
 	
 	public void OnCollisionStay_ (Collision colinfo) 

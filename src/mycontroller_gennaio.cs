@@ -149,23 +149,23 @@ public class mycontroller_gennaio : MonoBehaviour {
     {
         var style = new GUIStyle(GUI.skin.button);
         style.fontSize = 40;
-        var testFont = Resources.Load("Technonomicon", typeof(Font)) as Font;
-        style.font = testFont;
+        var font = Resources.Load("Technonomicon", typeof(Font)) as Font;
+        style.font = font;
         style.normal.textColor = Color.cyan;
 
         GUI.SetNextControlName("1");
-        var ar = GUILayout.Button("Main Menu", style);
+        var mainMenu = GUILayout.Button("Main Menu", style);
         GUI.SetNextControlName("2");
-        var ar2 = GUILayout.Button("Restart", style);
+        var restart = GUILayout.Button("Restart", style);
         
         GUI.SetNextControlName("3");
-        var ar3 = GUILayout.Button("Music Off", style);
+        var musicOff = GUILayout.Button("Music Off", style);
         
         GUI.SetNextControlName("4");
-        var ar4 = GUILayout.Button("Music On", style);
+        var musicOn = GUILayout.Button("Music On", style);
         
         GUI.SetNextControlName("5");
-        var ar5 = GUILayout.Button("Resume", style);
+        var resume = GUILayout.Button("Resume", style);
 
         if (Input.GetJoystickNames().Length > 0)
         {
@@ -201,59 +201,59 @@ public class mycontroller_gennaio : MonoBehaviour {
             GUI.FocusControl(Mathf.Round(selector).ToString());
 
 
-            var ab = Input.GetButton("Fire1");
-            if (ab)
+            var fire1 = Input.GetButton("Fire1");
+            if (fire1)
             {
 
                 // Fire1 presses whichever button the rounded selector points at, and the shared
                 // checks below then act on it as if it were clicked.
                 if (Mathf.Round(selector) == 1)
                 {
-                    ar = true;
+                    mainMenu = true;
                 }
                 if (Mathf.Round(selector) == 2)
                 {
-                    ar2 = true;
+                    restart = true;
                 }
                 if (Mathf.Round(selector) == 3)
                 {
-                    ar3 = true;
+                    musicOff = true;
                 }
                 if (Mathf.Round(selector) == 4)
                 {
-                    ar4 = true;
+                    musicOn = true;
                 }
                 if (Mathf.Round(selector) == 5)
                 {
-                    ar5 = true;
+                    resume = true;
                 }
 
             }
         }
         
 
-        if (ar)
+        if (mainMenu)
             {
                 Application.LoadLevel("intro2");
             }
 
         //Restart level if the button is pressed
-        if (ar2)
+        if (restart)
         {
             Application.LoadLevel(Application.loadedLevel);
         }
 
-     if (ar3)
+     if (musicOff)
         {
             AudioListener.pause = true;
         }
 
- if (ar4)
+ if (musicOn)
         {
             AudioListener.pause = false;
         }
 
-        if (ar5)
+        if (resume)
         {
             isPause = false;
         }

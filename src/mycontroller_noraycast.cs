@@ -86,8 +86,8 @@ public class mycontroller_noraycast : MonoBehaviour {
     {
         var style = new GUIStyle(GUI.skin.button);
         style.fontSize = 40;
-        var testFont = Resources.Load("Technonomicon", typeof(Font)) as Font;
-        style.font = testFont;
+        var font = Resources.Load("Technonomicon", typeof(Font)) as Font;
+        style.font = font;
         style.normal.textColor = Color.cyan;
 
         if (GUILayout.Button("Main Menu", style))
@@ -246,15 +246,15 @@ public class mycontroller_noraycast : MonoBehaviour {
                 this.rigidbody.AddRelativeForce(0, 0, -f);
             }
 
-            var b = Input.GetButton("Fire1");
-            if (b)
+            var fire1 = Input.GetButton("Fire1");
+            if (fire1)
             {
                 this.rigidbody.AddRelativeForce(0, 0, f);
             }
 
             // Holding a touch or Fire1 adds 0.5 to f each frame up to 400. From 301 that takes
             // about 198 frames. Releasing takes 1 off each frame until f is no longer above of.
-            if (Input.touchCount > 0 || b)
+            if (Input.touchCount > 0 || fire1)
             {
                 f += 0.5f;
                 if (!(f <= 400))
@@ -269,7 +269,7 @@ public class mycontroller_noraycast : MonoBehaviour {
                 }
 
             }
-            else if (Input.touchCount == 0 || !b)
+            else if (Input.touchCount == 0 || !fire1)
             {
                 if (!(f <= of))
                 {
@@ -283,14 +283,14 @@ public class mycontroller_noraycast : MonoBehaviour {
 
             // // Explosion by joypad or touch
 
-            var c = Input.GetButton("Fire3");
+            var fire3 = Input.GetButton("Fire3");
             var exploded = false;
             float power = 355;
             float radius = 200;
             var explosionPos = transform.position;
             // A held or moving touch anywhere above the bottom quarter, or Fire3, triggers the
             // jump. The same touch can also satisfy the pause test above.
-            if (c || Input.touchCount > 0 && (Input.GetTouch(0).phase == TouchPhase.Stationary || Input.GetTouch(0).phase == TouchPhase.Moved) && !(Input.GetTouch(0).position.y <= Screen.height / 4))
+            if (fire3 || Input.touchCount > 0 && (Input.GetTouch(0).phase == TouchPhase.Stationary || Input.GetTouch(0).phase == TouchPhase.Moved) && !(Input.GetTouch(0).position.y <= Screen.height / 4))
             {
 
                 // Energy is spent one unit per frame while the jump is held, so a full 110 lasts
