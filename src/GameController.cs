@@ -219,7 +219,7 @@ public class GameController : MonoBehaviour {
 	
 	public virtual void  OnCollisionStay_ ( Collision colinfo  ) {
 		int index = 0;
-		ContactPoint[] contacts = ( ContactPoint[] ) colinfo.contacts;
+		ContactPoint[] contacts = colinfo.contacts;
 		for ( ; index < contacts.Length; ++index )
 		{
 			ContactPoint c = contacts [ index ];
@@ -237,7 +237,7 @@ public class GameController : MonoBehaviour {
 	
 	public virtual void  CheckTouchButtons () {
 		int index = 0;
-		Touch[] touches = ( Touch[] ) Input.touches;
+		Touch[] touches = Input.touches;
 		for ( ; index < touches.Length; ++index )
 		{
 			Touch touch = touches [ index ];
